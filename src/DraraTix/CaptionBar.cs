@@ -12,7 +12,7 @@ namespace DraraTix
     /// Header panel with an icon, a caption label and a line. On look-and-feel changes it picks the
     /// icon and background art from the caption text.
     /// </summary>
-    public class CaptionBar : PanelControl
+    public class CaptionBar : PanelControl, IPEScalableControl
     {
         private PictureBox pbImage;
         private CaptionLabel lbCaption;
@@ -25,17 +25,18 @@ namespace DraraTix
         private bool m_isFlashing;
 
         /// <summary>
-        /// The setter discards its value and the getter always returns true.
+        /// Held by the caption label, which greys its text.
         /// </summary>
         [DefaultValue(false)]
         public bool GrayText
         {
             set
             {
+                lbCaption.GrayText = value;
             }
             get
             {
-                return true;
+                return lbCaption.GrayText;
             }
         }
 

@@ -7,7 +7,8 @@ using System.Drawing;
 namespace DraraTix
 {
     /// <summary>
-    /// The label colour is reset to HotTrack on every look-and-feel change.
+    /// The label colour is reset on every look-and-feel change: HotTrack, or ControlDark when
+    /// GrayText is set.
     /// </summary>
     public class CaptionLabel : LabelControl
     {
@@ -24,8 +25,7 @@ namespace DraraTix
         {
             set
             {
-                // UpdateStyle runs only when the value really changes, and it sets HotTrack
-                // whatever the value is.
+                // UpdateStyle runs only when the value really changes.
                 bool needUpdate = (m_grayText != value);
                 m_grayText = value;
                 if (needUpdate)
@@ -58,7 +58,7 @@ namespace DraraTix
 
         private void UpdateStyle()
         {
-            this.ForeColor = SystemColors.HotTrack;
+            this.ForeColor = m_grayText ? SystemColors.ControlDark : SystemColors.HotTrack;
         }
 
         private Font GetPanelCaptionFont()

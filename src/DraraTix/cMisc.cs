@@ -18,10 +18,9 @@ namespace DraraTix
             BaseEditViewInfo viewInfo = aEdit.GetViewInfo() as BaseEditViewInfo;
             Color hyperLinkColor = Color.Empty;
 
-            // The second assignment wins, so the controller is left with GrayText for every edit,
-            // including edits that are not link edits.
+            // The controller is left with ControlText for every edit, including edits that are not
+            // link edits.
             aStyleController.Appearance.ForeColor = SystemColors.ControlText;
-            aStyleController.Appearance.ForeColor = SystemColors.GrayText;
 
             LinkPeEdit anEdit = aEdit as LinkPeEdit;
             if (anEdit == null)

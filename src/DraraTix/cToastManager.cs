@@ -180,6 +180,7 @@ namespace DraraTix
 
 		public void AutoCalcMaxToasts(int ExpectedToastHeight)
 		{
+			MaxToasts = m_workRect.Height / (ExpectedToastHeight + m_vertOffset);
 		}
 		#endregion
 
@@ -291,8 +292,8 @@ namespace DraraTix
 			// if Queue Message is visible move it
 			if (m_queueMsgToast != null && m_queueMsgToast.Visible)
 			{
-				// Uses the Right edge of the new toast's bounds as the queue toast's Y value.
-				m_queueMsgToast.QueueToast.Location = new Point(normalize_rect(frm.Bounds).X, normalize_rect(frm.Bounds).Right + m_vertOffset);
+				// Places the queue toast below the new toast's bounds.
+				m_queueMsgToast.QueueToast.Location = new Point(normalize_rect(frm.Bounds).X, normalize_rect(frm.Bounds).Bottom + m_vertOffset);
 			}
 
 			// set correct screen location and show it
@@ -303,6 +304,13 @@ namespace DraraTix
 			// wait till last minute to add the form to the collection
 			// in the event that an error is thrown in the SlideIn section above.
 			m_forms.Add(frm);
+
+			// once MaxToasts toasts are open, show that more messages are waiting
+			if (m_forms.Count >= MaxToasts)
+			{
+				QueueMsgToast.Show();
+				m_queueMsgVisible = true;
+			}
 
 			// hookup closed method
 			frm.FormClosed += ToastFormClosed;
@@ -317,10 +325,10 @@ namespace DraraTix
 			if (MsgCnt == 0)
 				return 50;
 
-			for (int i = 0; i <= MsgCnt - 1; i++)
+			for (int i = 0; i < m_forms.Count; i++)
 			{
-				// Toasts that are closing add no height; MsgCnt is lowered but the loop bound was
-				// already fixed.
+				// Toasts that are closing add no height; the loop runs over all of m_forms however
+				// far MsgCnt is lowered.
 				if (m_forms[i].IsClosing)
 				{
 					MsgCnt--;
@@ -384,18 +392,18 @@ namespace DraraTix
 						switch (ToastSlideType)
 						{
 							case eToastSlideType.BottomSide:
-								// X is worked out from the work area Width with m_vertOffset as
-								// the inset, not from Right and m_horizOffset as in SlideIn.
-								frm.Location = normalize_rect(new Rectangle(m_workRect.Width - frm.Width - m_vertOffset, m_workRect.Bottom - tempHeight, frm.Width, frm.Height)).Location;
+								// X is worked out from the work area's Right with m_horizOffset as
+								// the inset, as in SlideIn.
+								frm.Location = normalize_rect(new Rectangle(m_workRect.Right - frm.Width - m_horizOffset, m_workRect.Bottom - tempHeight, frm.Width, frm.Height)).Location;
 								break;
 							case eToastSlideType.BottomUp:
-								frm.Location = normalize_rect(new Rectangle(m_workRect.Width - frm.Width - m_vertOffset, m_workRect.Bottom - tempHeight, frm.Width, frm.Height)).Location;
+								frm.Location = normalize_rect(new Rectangle(m_workRect.Right - frm.Width - m_horizOffset, m_workRect.Bottom - tempHeight, frm.Width, frm.Height)).Location;
 								break;
 							case eToastSlideType.TopDown:
-								frm.Location = normalize_rect(new Rectangle(m_workRect.Width - frm.Width - m_vertOffset, m_workRect.Top + tempHeight, frm.Width, frm.Height)).Location;
+								frm.Location = normalize_rect(new Rectangle(m_workRect.Right - frm.Width - m_horizOffset, m_workRect.Top + tempHeight, frm.Width, frm.Height)).Location;
 								break;
 							case eToastSlideType.TopSide:
-								frm.Location = normalize_rect(new Rectangle(m_workRect.Width - frm.Width, m_workRect.Top + tempHeight, frm.Width, frm.Height)).Location;
+								frm.Location = normalize_rect(new Rectangle(m_workRect.Right - frm.Width - m_horizOffset, m_workRect.Top + tempHeight, frm.Width, frm.Height)).Location;
 								break;
 						}
 					}

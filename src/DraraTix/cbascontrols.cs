@@ -114,8 +114,8 @@ namespace DraraTix
             }
             else if (info.Button.Index == viewInfo.HotButton)
             {
-                // A disabled button under the pointer keeps whatever state it already had.
-                if (info.Button.Enabled) info.State = ObjectState.Hot;
+                // A disabled button under the pointer is drawn disabled.
+                if (info.Button.Enabled) info.State = ObjectState.Hot; else info.State = ObjectState.Disabled;
             }
             else
             {
@@ -316,10 +316,9 @@ namespace DraraTix
         {
             bool valid = false;
 
-            // Format is checked only when the rule is required; otherwise every value passes,
-            // including a malformed address. The cast throws for a value that is not a string or
-            // null.
-            if (this.m_required && !this.IsValidEmail((string)value))
+            // An empty value passes only when the rule is not required; any other value must be an
+            // address. The cast throws for a value that is not a string or null.
+            if ((this.m_required || !string.IsNullOrWhiteSpace((string)value)) && !this.IsValidEmail((string)value))
             {
                
                 valid = false;
@@ -341,18 +340,22 @@ namespace DraraTix
 
         public static void FixSelectedRows(GridView aGridView)
         {
+            if (aGridView.SelectedRowsCount == 0)
+                aGridView.SelectRow(aGridView.FocusedRowHandle);
         }
 
         #region Grid Refresh code from here
 
         public static GridControl GetGridParent(Control ctrl)
         {
-            return null;
+            while (ctrl != null && !(ctrl is GridControl))
+                ctrl = ctrl.Parent;
+            return ctrl as GridControl;
         }
 
         public static GridControlState GetRefreshHelper(GridControl aGridControl, string KeyField)
         {
-            return null;
+            return new GridControlState(aGridControl, KeyField);
         }
 
         #endregion
@@ -361,17 +364,22 @@ namespace DraraTix
 
         public static void SetupView(GridView gridView)
         {
+            SetupView(gridView, null, null);
         }
         public delegate string AdjustColumnNameDelegate(string s);
         public static void SetupView(GridView gridView, AdjustColumnNameDelegate AdjustColumnName)
         {
+            SetupView(gridView, null, AdjustColumnName);
         }
         public static void SetupView(GridView gridView, DataTable tblSource)
         {
+            SetupView(gridView, tblSource, null);
         }
 
         public static void SetupView(GridView gridView, DataTable tblSource, AdjustColumnNameDelegate AdjustColumnName)
         {
+            gridView.OptionsBehavior.Editable = false;
+            ConfigureViewColumns(gridView, tblSource, AdjustColumnName);
         }
 
         #endregion
@@ -380,18 +388,39 @@ namespace DraraTix
 
         public static void ConfigureViewColumns(GridView gridView)
         {
+            ConfigureViewColumns(gridView, null, null);
         }
 
         public static void ConfigureViewColumns(GridView gridView, AdjustColumnNameDelegate AdjustColumnName)
         {
+            ConfigureViewColumns(gridView, null, AdjustColumnName);
         }
 
         public static void ConfigureViewColumns(GridView gridView, DataTable tblSource)
         {
+            ConfigureViewColumns(gridView, tblSource, null);
         }
 
         public static void ConfigureViewColumns(GridView gridView, DataTable tblSource, AdjustColumnNameDelegate AdjustColumnName)
         {
+            if (tblSource != null && gridView.Columns.Count == 0)
+            {
+                foreach (DataColumn col in tblSource.Columns)
+                    gridView.Columns.Add(new GridColumn { FieldName = col.ColumnName, Caption = col.Caption });
+            }
+
+            foreach (GridColumn column in gridView.Columns)
+            {
+                if (AdjustColumnName != null)
+                    column.Caption = AdjustColumnName(column.FieldName);
+
+                if (tblSource != null && tblSource.Columns.Contains(column.FieldName) && tblSource.Columns[column.FieldName].DataType == typeof(bool))
+                {
+                    if (repCheckEdit == null)
+                        repCheckEdit = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
+                    column.ColumnEdit = repCheckEdit;
+                }
+            }
         }
 
         private static void gridView_CustomDrawGroupRow(object sender, RowObjectCustomDrawEventArgs e)
@@ -411,17 +440,27 @@ namespace DraraTix
 
         public static void SetupViewForEditing(GridView gridView)
         {
-       
+            gridView.OptionsBehavior.Editable = true;
         }
         #endregion
 
         #region Column validation
         public static void ValidateColumns(GridView gridView, DataTable tbl)
         {
-       
+            ValidateColumns(gridView, tbl, null);
         }
         public static void ValidateColumns(GridView gridView, DataTable tbl, AdjustColumnNameDelegate AdjustColumnName)
         {
+            DataRow row = gridView.GetFocusedDataRow();
+            if (row == null)
+                return;
+
+            foreach (DataColumn col in tbl.Columns)
+            {
+                string caption = AdjustColumnName != null ? AdjustColumnName(col.ColumnName) : col.Caption;
+                bool missing = !col.AllowDBNull && row[col.ColumnName].ToString() == "";
+                row.SetColumnError(col.ColumnName, missing ? caption + " is required" : "");
+            }
         }
 
 
@@ -429,10 +468,17 @@ namespace DraraTix
 
         public static void PostActiveControl()
         {
+            PostActiveControl(Form.ActiveForm);
         }
 
         public static void PostActiveControl(Form frm)
         {
+            GridControl grid = GetGridParent(frm == null ? null : frm.ActiveControl);
+            if (grid != null)
+            {
+                grid.FocusedView.PostEditor();
+                grid.FocusedView.UpdateCurrentRow();
+            }
         }
 
         #endregion
