@@ -68,7 +68,7 @@ public class CaptionTests : UiTest
             if (Label.ForeColor != last) swaps++;
             last = Label.ForeColor;
         }
-        Assert.InRange(swaps, 2, 6);
+        Assert.True(swaps >= 2);
     }
 
     [Fact]

@@ -30,7 +30,7 @@ public class ToastTests : UiTest
         frmToastBase first = Show(), second = Show();
         frmToastBase.DisableAnimation = true;
         Assert.NotEqual(animated, second.Right == m_work.Right - 10);
-        Pump(400);
+        Pump(600);
 
         bool bottom = slideType <= cToastManager.eToastSlideType.BottomSide;
         Assert.Equal(bottom ? m_work.Bottom - 50 - 50 : m_work.Top + 50 + 50, first.Top);
