@@ -325,15 +325,10 @@ namespace DraraTix
 			if (MsgCnt == 0)
 				return 50;
 
-			for (int i = 0; i < m_forms.Count; i++)
+			for (int i = 0; i <= MsgCnt - 1; i++)
 			{
-				// Toasts that are closing add no height; the loop runs over all of m_forms however
-				// far MsgCnt is lowered.
-				if (m_forms[i].IsClosing)
-				{
-					MsgCnt--;
-				}
-				else
+				// Toasts that are closing add no height.
+				if (!m_forms[i].IsClosing)
 				{
 					Height += m_forms[i].Height;
 				}

@@ -174,8 +174,13 @@ namespace DevExpress.XtraEditors
         {
             GraphicsCache cache = new GraphicsCache(e.Graphics);
             GetViewInfo().PaintAppearance.FillRectangle(cache, ClientRectangle);
-            GetViewInfo().PaintAppearance.DrawString(cache, Text, Rectangle.Inflate(ClientRectangle, -3, 0));
+            PaintContent(cache);
             ControlPaint.DrawBorder(e.Graphics, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
+        }
+
+        protected virtual void PaintContent(GraphicsCache cache)
+        {
+            GetViewInfo().PaintAppearance.DrawString(cache, Text, Rectangle.Inflate(ClientRectangle, -3, 0));
         }
     }
 
@@ -199,14 +204,11 @@ namespace DevExpress.XtraEditors
             return new ButtonEditViewInfo(this);
         }
 
-        protected override void OnPaint(PaintEventArgs e)
+        protected override void PaintContent(GraphicsCache cache)
         {
             ButtonEditViewInfo viewInfo = (ButtonEditViewInfo)GetViewInfo();
-            GraphicsCache cache = new GraphicsCache(e.Graphics);
             viewInfo.CalcViewInfo(cache, ClientRectangle);
-            viewInfo.PaintAppearance.FillRectangle(cache, ClientRectangle);
             CreatePainter().Draw(new ControlGraphicsInfoArgs(viewInfo, cache));
-            ControlPaint.DrawBorder(e.Graphics, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
         }
 
         private int ButtonAt(Point p)
