@@ -57,18 +57,15 @@ public class CaptionTests : UiTest
     }
 
     [Fact]
-    public void FlashSwapsTheLabelsColourOnEachTick()
+    public void FlashSwapsTheLabelsColourUntilItIsBackOnHotTrack()
     {
-        Color last = Label.ForeColor;
-        int swaps = 0;
-        m_bar.Flash();
-        for (int i = 0; i < 40; i++)
+        for (int flash = 0; flash < 2; flash++)
         {
-            Pump(10);
-            if (Label.ForeColor != last) swaps++;
-            last = Label.ForeColor;
+            m_bar.Flash();
+            Color[] seen = Enumerable.Range(0, 60).Select(i => { Pump(10); return Label.ForeColor; }).ToArray();
+            Assert.Contains(SystemColors.ControlText, seen.Take(30));
+            Assert.All(seen.Skip(30), colour => Assert.Equal(SystemColors.HotTrack, colour));
         }
-        Assert.True(swaps >= 2);
     }
 
     [Fact]

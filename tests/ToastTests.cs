@@ -43,6 +43,7 @@ public class ToastTests : UiTest
     {
         m_manager.DisableAnimation = true;
         frmToastBase toast = Show();
+        Pump(50);
         Assert.True(toast.Visible);
         Assert.Equal(new Point(m_work.Right - 210, m_work.Bottom - 100), toast.Location);
     }
@@ -89,11 +90,20 @@ public class ToastTests : UiTest
     {
         m_manager.DisableAnimation = true;
         m_manager.HorizOffset = 30;
-        frmToastBase first = Show();
-        Show();
-        frmToastBase third = Show();
+        frmToastBase first = Show(), second = Show(), third = Show();
         first.Close();
-        Assert.Equal(new Point(m_work.Right - 200 - 30, m_work.Bottom - 120), third.Location);
+        Assert.Equal(new Point(m_work.Right - 200 - 30, m_work.Bottom - 70), third.Location);
+        Assert.Equal(new Point(m_work.Right - 200 - 30, m_work.Bottom - 140), second.Location);
+    }
+
+    [Fact]
+    public void AToastShownWhileAnotherClosesStacksPastTheOpenOnes()
+    {
+        frmToastBase first = Show(), next = null;
+        Show();
+        first.FormClosing += delegate { next = Show(); };
+        first.Close();
+        Assert.Equal(m_work.Bottom - 60 - 50, next.Top);
     }
 
     [Fact]

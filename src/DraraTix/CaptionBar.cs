@@ -75,13 +75,13 @@ namespace DraraTix
         public Padding CaptionImagePadding
         {
             get { return m_captionImagePadding; }
-            // Each assignment moves the picture by value.Size and keeps any earlier shift. For
-            // example, padding (7,5,7,5) has Size 14x10, so the picture moves 14 right and 10
-            // down.
+            // Each assignment places the picture at value.Size from the bar's corner, whatever was
+            // set before. For example, padding (7,5,7,5) has Size 14x10, so the picture goes 14
+            // right and 10 down.
             set
             {
                 m_captionImagePadding = value;
-                pbImage.Location = pbImage.Location + value.Size;
+                pbImage.Location = Point.Empty + value.Size;
             }
         }
 
@@ -153,8 +153,8 @@ namespace DraraTix
         }
 
         /// <summary>
-        /// Each tick swaps the label between HotTrack and ControlText. The timer stops only once
-        /// m_isFlashing is false.
+        /// Each tick swaps the label between HotTrack and ControlText. The flash is over, and its
+        /// timer is released, once the label is back on HotTrack.
         /// </summary>
         private void ft_Tick(object sender, EventArgs e)
         {
@@ -163,8 +163,9 @@ namespace DraraTix
             else
                 lbCaption.ForeColor = System.Drawing.SystemColors.HotTrack;
 
+            this.m_isFlashing = lbCaption.ForeColor != System.Drawing.SystemColors.HotTrack;
             if (!this.m_isFlashing)
-                (sender as System.Windows.Forms.Timer).Stop();
+                (sender as System.Windows.Forms.Timer).Dispose();
         }
 
         protected override void OnLookAndFeelChanged(object sender, EventArgs e)

@@ -7,9 +7,6 @@ namespace DraraTix
 	public partial class cToastManager
 	{
 		[DllImport("user32.dll")]
-		private static extern bool IsWindow(IntPtr hWnd);
-
-		[DllImport("user32.dll")]
 		private static extern IntPtr GetForegroundWindow();
 
 		/// <summary>

@@ -250,18 +250,11 @@ namespace DraraTix
 						return;
 					}
 				}
-				else
-				{
-					// ... Ensure that its been destroyed before trying to make a new one visible
-					if (IsWindow(frm.Handle))
-						CloseWindow(frm.Handle);
-				}
 
 				// ... Popup the toast
 				if (ToastParent == null)
 				{
 					// ... Show Form
-					CloseWindow(frm.Handle);
 					frm.Show();
 				}
 				else
@@ -389,16 +382,16 @@ namespace DraraTix
 							case eToastSlideType.BottomSide:
 								// X is worked out from the work area's Right with m_horizOffset as
 								// the inset, as in SlideIn.
-								frm.Location = normalize_rect(new Rectangle(m_workRect.Right - frm.Width - m_horizOffset, m_workRect.Bottom - tempHeight, frm.Width, frm.Height)).Location;
+								frm.Location = normalize_rect(new Rectangle(m_workRect.Right - frm.Width - m_horizOffset, m_workRect.Bottom - Height, frm.Width, frm.Height)).Location;
 								break;
 							case eToastSlideType.BottomUp:
-								frm.Location = normalize_rect(new Rectangle(m_workRect.Right - frm.Width - m_horizOffset, m_workRect.Bottom - tempHeight, frm.Width, frm.Height)).Location;
+								frm.Location = normalize_rect(new Rectangle(m_workRect.Right - frm.Width - m_horizOffset, m_workRect.Bottom - Height, frm.Width, frm.Height)).Location;
 								break;
 							case eToastSlideType.TopDown:
-								frm.Location = normalize_rect(new Rectangle(m_workRect.Right - frm.Width - m_horizOffset, m_workRect.Top + tempHeight, frm.Width, frm.Height)).Location;
+								frm.Location = normalize_rect(new Rectangle(m_workRect.Right - frm.Width - m_horizOffset, m_workRect.Top + Height, frm.Width, frm.Height)).Location;
 								break;
 							case eToastSlideType.TopSide:
-								frm.Location = normalize_rect(new Rectangle(m_workRect.Right - frm.Width - m_horizOffset, m_workRect.Top + tempHeight, frm.Width, frm.Height)).Location;
+								frm.Location = normalize_rect(new Rectangle(m_workRect.Right - frm.Width - m_horizOffset, m_workRect.Top + Height, frm.Width, frm.Height)).Location;
 								break;
 						}
 					}

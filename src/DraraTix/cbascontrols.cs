@@ -128,7 +128,8 @@ namespace DraraTix
             {
                 // Combo buttons are drawn as text in the editor's font and fore colour rather than
                 // by the skin button painter.
-                info.Graphics.DrawString("â", viewInfo.PaintAppearance.Font, new SolidBrush(viewInfo.PaintAppearance.ForeColor), info.ButtonBounds);
+                using (SolidBrush brush = new SolidBrush(viewInfo.PaintAppearance.ForeColor))
+                    info.Graphics.DrawString("â", viewInfo.PaintAppearance.Font, brush, info.ButtonBounds);
             }
             else
             {
@@ -266,6 +267,9 @@ namespace DraraTix
                 if (!thatGroup.GrayText)
                 {
                     thatGroup.AppearanceCaption.Font = GetPanelCaptionFont();
+                    // A caption that is no longer grey takes its default colour again.
+                    if (thatGroup.AppearanceCaption.ForeColor == SystemColors.ControlDark)
+                        thatGroup.AppearanceCaption.ForeColor = Color.Empty;
                 }
                 else
                 {

@@ -1,7 +1,7 @@
 /*
- * Stand-in for Windows' user32.dll, which Mono lacks: PostMessage, IsWindow and
- * GetForegroundWindow do their work through Mono's own Windows Forms, called through Mono's
- * embedding API from inside the running program. Built as libuser32.so beside the assemblies,
+ * Stand-in for Windows' user32.dll, which Mono lacks: PostMessage and GetForegroundWindow
+ * do their work through Mono's own Windows Forms, called through Mono's embedding API from
+ * inside the running program. Built as libuser32.so beside the assemblies,
  * where Mono finds it for DllImport("user32.dll").
  */
 #include <stdint.h>
@@ -21,12 +21,6 @@ intptr_t PostMessage(intptr_t hWnd, uint32_t msg, intptr_t wParam, intptr_t lPar
 {
     void *args[] = { &hWnd, &msg, &wParam, &lParam };
     return *(MonoBoolean *)mono_object_unbox(call_forms("XplatUI", "PostMessage", 4, args));
-}
-
-int32_t IsWindow(intptr_t hWnd)
-{
-    void *args[] = { &hWnd };
-    return call_forms("Control", "FromHandle", 1, args) != NULL;
 }
 
 intptr_t GetForegroundWindow(void)
