@@ -353,9 +353,6 @@ namespace DraraTix
 
 			int Height = 0;
 
-			// .. Sloppy method of getting the height
-			int tempHeight = GetTotalHeight();
-
 			// .. Go backwards since the collection gets clear'd on the way out
 			for (i = nTotal - 1; i >= 0; i--)
 			{
