@@ -118,7 +118,7 @@ namespace DraraTix
             this.DoubleBuffered = true;
 
             this.m_appearanceCaption = new DevExpress.Utils.AppearanceObject();
-            this.m_appearanceCaption.Font = new System.Drawing.Font("Segoe UI", (float)9.75F, ((System.Drawing.FontStyle.Bold)));
+            this.m_appearanceCaption.Font = new System.Drawing.Font("Segoe UI", 9.75F, System.Drawing.FontStyle.Bold);
         }
 
         public override string Text
@@ -186,28 +186,28 @@ namespace DraraTix
             // icon stays.
             if (lbCaption.Text.Contains("Network"))
             {
-                pbImage.Image = ((System.Drawing.Image)(WindowsImages.Instance().Network_Top));
-                BackgroundImage = ((System.Drawing.Image)(WindowsImages.Instance().Network_Top_Fill));
+                pbImage.Image = WindowsImages.Instance().Network_Top;
+                BackgroundImage = WindowsImages.Instance().Network_Top_Fill;
             }
             else if (lbCaption.Text.Contains("This System"))
             {
-                pbImage.Image = ((System.Drawing.Image)(WindowsImages.Instance().ThisSystem_Top));
-                BackgroundImage = ((System.Drawing.Image)(WindowsImages.Instance().ThisSystem_Top_Fill));
+                pbImage.Image = WindowsImages.Instance().ThisSystem_Top;
+                BackgroundImage = WindowsImages.Instance().ThisSystem_Top_Fill;
             }
             else if (lbCaption.Text.Contains("Libraries"))
             {
-                pbImage.Image = ((System.Drawing.Image)(WindowsImages.Instance().Libraries_Top));
-                BackgroundImage = ((System.Drawing.Image)(WindowsImages.Instance().Libraries_Top_Fill));
+                pbImage.Image = WindowsImages.Instance().Libraries_Top;
+                BackgroundImage = WindowsImages.Instance().Libraries_Top_Fill;
             }
             else if (lbCaption.Text.Contains("Favorites"))
             {
-                pbImage.Image = ((System.Drawing.Image)(WindowsImages.Instance().FavoriteLinks_Header));
-                BackgroundImage = ((System.Drawing.Image)(WindowsImages.Instance().FavoriteLinks_Header_Fill));
+                pbImage.Image = WindowsImages.Instance().FavoriteLinks_Header;
+                BackgroundImage = WindowsImages.Instance().FavoriteLinks_Header_Fill;
             }
             else if (lbCaption.Text.Contains("Seat Management"))
             {
-                pbImage.Image = ((System.Drawing.Image)(WindowsImages.Instance().SeatManagementCSS_Top));
-                BackgroundImage = ((System.Drawing.Image)(WindowsImages.Instance().SeatManagementCSS_Top_Fill));
+                pbImage.Image = WindowsImages.Instance().SeatManagementCSS_Top;
+                BackgroundImage = WindowsImages.Instance().SeatManagementCSS_Top_Fill;
             }
             else
                 BackgroundImage = null;

@@ -63,7 +63,7 @@ namespace DraraTix
 
         private Font GetPanelCaptionFont()
         {
-            Font result = new Font("Segoe UI", 9.75F, (FontStyle)FontStyle.Bold);
+            Font result = new Font("Segoe UI", 9.75F, FontStyle.Bold);
 
             Control parent = this.Parent;
             while (parent != null)

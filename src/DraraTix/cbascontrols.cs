@@ -260,24 +260,19 @@ namespace DraraTix
 
         private void UpdateStyle()
         {
-            GroupPanel thatGroup = this as GroupPanel;
-
-            if (thatGroup != null)
+            if (!this.GrayText)
             {
-                if (!thatGroup.GrayText)
-                {
-                    thatGroup.AppearanceCaption.Font = GetPanelCaptionFont();
-                    // A caption that is no longer grey takes its default colour again.
-                    if (thatGroup.AppearanceCaption.ForeColor == SystemColors.ControlDark)
-                        thatGroup.AppearanceCaption.ForeColor = Color.Empty;
-                }
-                else
-                {
-                    thatGroup.AppearanceCaption.Font = GetPanelCaptionFont();
-                    // A grey caption uses the system's dark control colour, which follows the
-                    // Windows colour scheme.
-                    thatGroup.AppearanceCaption.ForeColor = SystemColors.ControlDark;
-                }
+                this.AppearanceCaption.Font = GetPanelCaptionFont();
+                // A caption that is no longer grey takes its default colour again.
+                if (this.AppearanceCaption.ForeColor == SystemColors.ControlDark)
+                    this.AppearanceCaption.ForeColor = Color.Empty;
+            }
+            else
+            {
+                this.AppearanceCaption.Font = GetPanelCaptionFont();
+                // A grey caption uses the system's dark control colour, which follows the
+                // Windows colour scheme.
+                this.AppearanceCaption.ForeColor = SystemColors.ControlDark;
             }
         }
         private Font GetPanelCaptionFont()
