@@ -139,12 +139,9 @@ namespace DraraTix
 
 		public static bool WarningQuestionBox(string Msg, string Caption, bool ShowOptional, int DefaultButtonIdx)
 		{
-			DialogResult drRet;
 			// DialogResult.No is passed as the fallback result, so a box that is not answered
 			// counts as false.
-			drRet = ShowMessageBox(Msg, Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, DialogResult.No, ShowOptional, DefaultButtonIdx);
-
-			return drRet == DialogResult.Yes;
+			return ShowMessageBox(Msg, Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, DialogResult.No, ShowOptional, DefaultButtonIdx) == DialogResult.Yes;
 		}
 
 		public static bool ConfirmationBox(string Msg)
@@ -176,11 +173,8 @@ namespace DraraTix
 
 		public static DialogResult YesNoCancelBox(string Msg, string Caption, bool ShowOptional)
 		{
-			DialogResult drRet;
 			// Cancel is the fallback result here, unlike the yes/no boxes, which fall back to No.
-			drRet = ShowMessageBox(Msg, Caption, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, DialogResult.Cancel, ShowOptional);
-
-			return drRet;
+			return ShowMessageBox(Msg, Caption, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, DialogResult.Cancel, ShowOptional);
 		}
 
 		public static void WarningBox(string Msg)

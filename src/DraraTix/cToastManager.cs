@@ -138,7 +138,7 @@ namespace DraraTix
 		/// Sets the animation switch on frmToastBase, which is separate from this manager's
 		/// DisableAnimation, so the manager still animates by default.
 		/// </summary>
-		public cToastManager() : base()
+		public cToastManager()
 		{
 			// disable form animation by default
 			// because of slow down on some machines
@@ -242,13 +242,10 @@ namespace DraraTix
 				// toast is shown.
 				if (m_closing)
 				{
-					if (m_closing)
-					{
-						// ... Close the toast
-						CloseWindow(GetForegroundWindow());
+					// ... Close the toast
+					CloseWindow(GetForegroundWindow());
 
-						return;
-					}
+					return;
 				}
 
 				// ... Popup the toast
@@ -346,17 +343,12 @@ namespace DraraTix
 		/// <remarks></remarks>
 		private void RefreshPositions()
 		{
-			frmToastBase frm = default(frmToastBase);
-			int i;
-			// Walks from the end so RemoveAt(i) does not shift the items still to be visited.
-			int nTotal = this.m_forms.Count;
-
 			int Height = 0;
 
 			// .. Go backwards since the collection gets clear'd on the way out
-			for (i = nTotal - 1; i >= 0; i--)
+			for (int i = m_forms.Count - 1; i >= 0; i--)
 			{
-				frm = m_forms[i];
+				frmToastBase frm = m_forms[i];
 
 				// .. REMOVE ALL TOASTS WEVE DISABLED SHOWING and REMOVE ALL TOASTS IN THE CLOSING PROCESS
 				if (frm.IsClosing)
@@ -415,13 +407,12 @@ namespace DraraTix
 		/// <summary>
 		/// Windows message number for a close request, posted to a window handle.
 		/// </summary>
-		private static uint WM_CLOSE = 0x10;
+		private const uint WM_CLOSE = 0x10;
 		public void CloseWindow(IntPtr hWindow)
 		{
-			IntPtr p = default(IntPtr);
 			// Posts and returns without waiting, so the window closes later on its own message
 			// loop and the result is ignored.
-			p = PostMessage(hWindow, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
+			PostMessage(hWindow, WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
 		}
 
 		/// <summary>
