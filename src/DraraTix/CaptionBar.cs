@@ -143,20 +143,20 @@ namespace DraraTix
             if (this.m_isFlashing)
                 return;
 
-            System.Windows.Forms.Timer ft = new System.Windows.Forms.Timer();
-            ft.Interval = 75;
+            System.Windows.Forms.Timer flashTimer = new System.Windows.Forms.Timer();
+            flashTimer.Interval = 75;
             this.m_isFlashing = true;
-            ft.Start();
+            flashTimer.Start();
             // The handler is attached after Start, but Tick is raised through the UI message loop,
             // so no tick can arrive before this line runs.
-            ft.Tick += new EventHandler(ft_Tick);
+            flashTimer.Tick += new EventHandler(flashTimer_Tick);
         }
 
         /// <summary>
         /// Each tick swaps the label between HotTrack and ControlText. The flash is over, and its
         /// timer is released, once the label is back on HotTrack.
         /// </summary>
-        private void ft_Tick(object sender, EventArgs e)
+        private void flashTimer_Tick(object sender, EventArgs e)
         {
             if (lbCaption.ForeColor == System.Drawing.SystemColors.HotTrack)
                 lbCaption.ForeColor = System.Drawing.SystemColors.ControlText;

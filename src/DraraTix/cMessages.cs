@@ -11,8 +11,7 @@ namespace DraraTix
 	public static partial class cMessages
 	{
 		/// <summary>
-		/// Only read here; the shown code never writes it, so DontShowAgain stays false unless
-		/// another part of the class sets it.
+		/// Set by ShowBox from the "Don't show again" check box of the last box shown.
 		/// </summary>
 		private static bool m_dontShowAgain = false;									// Static bool to store "DontShowAgain" checkbox value.
 		private static bool m_allowDontShowAgainOption = true;							// Global static option to either display or hide the "Dont Show Again" checkbox...

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.ViewInfo;
 using System.Drawing;
-using System.Reflection;
 
 namespace DraraTix
 {
@@ -73,24 +72,23 @@ namespace DraraTix
         /// </summary>
         public static int GetFormBorderSize()
         {
-            Assembly ass = Assembly.GetAssembly(typeof(SystemInformation));
-            Type ign = ass.GetType("System.Windows.Forms.SystemInformation", true);
-            int bsize = 0;
+            Type systemInformation = typeof(SystemInformation);
+            int borderSize = 0;
 
-            foreach (System.Reflection.PropertyInfo element in ign.GetProperties())
+            foreach (System.Reflection.PropertyInfo property in systemInformation.GetProperties())
             {
-                if (element.Name.ToUpper().Contains("FIXED") &&
-                    element.Name.ToUpper().Contains("BORDER"))
+                if (property.Name.ToUpper().Contains("FIXED") &&
+                    property.Name.ToUpper().Contains("BORDER"))
                 {
                     // The target is null because SystemInformation properties are static.
-                    object value = element.GetValue(null, null);
+                    object value = property.GetValue(null, null);
                     if (value is Size)
-                        bsize = ((Size)value).Width;
+                        borderSize = ((Size)value).Width;
                     else if (value is int)
-                        bsize = (int)value;
+                        borderSize = (int)value;
                 }
             }
-            return bsize;
+            return borderSize;
         }
 
     }

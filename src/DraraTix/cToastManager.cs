@@ -428,12 +428,12 @@ namespace DraraTix
 				{
 					// Only the first toast with this id is closed; any others with the same id
 					// stay open.
-					var g = m_forms.First(x => x.MessageID == id);
+					var toast = m_forms.First(x => x.MessageID == id);
 
 					// Skips a toast that is already disposed or being disposed, since calling
 					// Close on it would fail.
-					if (!(g.IsDisposed || g.Disposing))
-						g.Close();
+					if (!(toast.IsDisposed || toast.Disposing))
+						toast.Close();
 				}
 			}
 			catch (Exception ex)
